@@ -150,7 +150,7 @@ namespace Braroro.Elvovia.TC.Omnia.WazeTravelTimeAdapter
                         new Sample {
                             SampleTime = DateTime.Now,
                             Accuracy = 100,
-                            Type = new SampleTypeInfo(SampleType.RealTime),
+                            Type = new SampleTypeInfo(SampleType.RemTTSecHistoricTravel),
                             Period = 0,
                             Value = wazePath.HistoricTime,
                             Origin = new DataSource(DataSourceType.RemoteAgent,"Waze")

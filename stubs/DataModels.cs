@@ -27,7 +27,7 @@ namespace Braroro.Elvovia.TC.Omnia.Libs.DataModels
     public enum SampleType
     {
         RemTTSecTravel,
-        RealTime
+        RemTTSecHistoricTravel
     }
 
     public enum DataSourceType

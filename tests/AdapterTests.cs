@@ -53,9 +53,9 @@ namespace Braroro.Elvovia.TC.Omnia.WazeTravelTimeAdapter.Tests
                     m["Samples"].Select(s => $"{s["Type"]["Type"]}={s["Value"]}/{s["Period"]}")));
             Assert.Equal(new[]
             {
-                "8f1c2a10-0001-4c3e-9a51-000000001001 RemTTSecTravel=540/60 RealTime=480/0",
-                "8f1c2a10-0001-4c3e-9a51-000000001002 RemTTSecTravel=420/60 RealTime=300/0",
-                "8f1c2a10-0001-4c3e-9a51-000000002001 RemTTSecTravel=390/60 RealTime=410/0"
+                "8f1c2a10-0001-4c3e-9a51-000000001001 RemTTSecTravel=540/60 RemTTSecHistoricTravel=480/0",
+                "8f1c2a10-0001-4c3e-9a51-000000001002 RemTTSecTravel=420/60 RemTTSecHistoricTravel=300/0",
+                "8f1c2a10-0001-4c3e-9a51-000000002001 RemTTSecTravel=390/60 RemTTSecHistoricTravel=410/0"
             }, published);
         }
 

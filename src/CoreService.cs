@@ -68,7 +68,7 @@ namespace Braroro.Elvovia.TC.Omnia.WazeTravelTimeAdapter
                 var wazePaths = client.GetPaths();
 
                 // Null or empty means no endpoint produced routes; nothing is sent for this tick.
-                if (wazePaths == null || wazePaths?.Count == 0)
+                if (wazePaths == null || wazePaths.Count == 0)
                 {
                     Logger.Warn($"path not found");
                     return;

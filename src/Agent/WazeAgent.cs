@@ -54,8 +54,7 @@ namespace Braroro.Elvovia.TC.Omnia.WazeTravelTimeAdapter.Agent
                 else
                 {
 
-                    var tryResponseGetApiCaseDeserialize = serializer.TryDeserialize(strData, out WazeDto wazeDataDto, out Exception deserializeError);
-                    if (!tryResponseGetApiCaseDeserialize)
+                    if (!serializer.TryDeserialize(strData, out WazeDto wazeDataDto, out Exception deserializeError))
                     {
                         Logger.Warn($"{endpoint} | Error while Deserialize Json for {typeof(WazeDto).FullName}: {deserializeError.Message}");
                     }
